@@ -1,7 +1,6 @@
 using Mileria.GXW3.Entity.Managed;
 using Mileria.GXW3.Entity.Managed.Base;
 using Mileria.GXW3.Exception.Managed;
-using Mileria.GXW3.Resource.StringTable.Managed.StringTableAccessor;
 using Mileria.GXW3.Standard.Managed;
 using System;
 using System.Collections.Generic;
@@ -9,9 +8,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using Mileria.GXW3.Standard.Managed.Win32;
-using Mileria.GXW3.Entity.Managed.Base.Product.Format;
-using Mileria.GXW3.Entity.Managed.Framework.Unsafe.Dictionary;
 using Mileria.GXW3.Entity.Managed.Base.User;
 
 namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.MakeWaveformTypeR
@@ -104,6 +100,15 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             ITEM_NUM_5                                                             =  5,
             ITEM_NUM_6                                                             =  6,
             ITEM_NUM_7                                                             =  7,
+        }
+
+        /// <summary>
+        /// Item numbers passed to GetChData; the same items as ENUM_WF_CHSETTING_CONTENTS 3 and 4.
+        /// </summary>
+        public static class ChSetItemNum
+        {
+            public const uint WF_PT_START_ADDRESS                                  =  (uint)ENUM_WF_CHSETTING_CONTENTS.CONTENTS_CH_WFPTSTARTADDRESS;
+            public const uint WF_PT_SIZE                                           =  (uint)ENUM_WF_CHSETTING_CONTENTS.CONTENTS_CH_WFPTSIZE;
         }
     }
 
@@ -854,7 +859,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             return result;
         }
 
-        private static bool GetCheckMinMaxData(uint setDataType, ref int min, ref int max)
+        internal static bool GetCheckMinMaxData(uint setDataType, ref int min, ref int max)
         {
             bool setFlag = false;
 

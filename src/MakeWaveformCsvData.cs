@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 
-using Mileria.GXW3.Framework.Managed.Common.Forms;
-using Mileria.GXW3.Framework.Managed.Common.Utility;
 using Mileria.GXW3.Resource.StringTable.Managed;
 
 using C1.Win.C1FlexGrid;

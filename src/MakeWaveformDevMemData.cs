@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mileria.GXW3.Entity.Managed.Base.UnitInfo;
-using Mileria.GXW3.Entity.Managed.Base.UnitInfo.BasicUnit;
 using Mileria.GXW3.Entity.Managed.Base.ProjectInfo;
 using Mileria.GXW3.Entity.Managed.Base.ProjectInfo.Project;
 

@@ -806,11 +806,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 		/// <param name="e">(i  )　KeyPressイベント引数</param>
 		//*************************************************
 		private void textHeadDevice_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
-			// Digits pass, and 8 (backspace) and 46 ('.') are the only other characters accepted.
-			// Handled = true drops the key before it reaches the box. Pasted text does not pass
-			// through this handler.
+			// Digits pass, and 8 (backspace) is the only other character accepted, so the box
+			// always parses as a number. Handled = true drops the key before it reaches the box.
+			// Pasted text does not pass through this handler.
 			if (e.KeyChar <'0' || '9' < e.KeyChar) {
-				if (e.KeyChar != 8 && e.KeyChar != 46) {
+				if (e.KeyChar != 8) {
 					//入力文字カウントをしない
 					e.Handled = true;
 					return;

@@ -318,7 +318,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			// 
 			this.labelFreeCount.Location = new System.Drawing.Point(781, 514);
 			this.labelFreeCount.Name = "labelFreeCount";
-			this.labelFreeCount.Size = new System.Drawing.Size(63, 13);
+			this.labelFreeCount.Size = new System.Drawing.Size(63, 14);
 			this.labelFreeCount.TabIndex = 29;
 			this.labelFreeCount.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
@@ -326,7 +326,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			// 
 			this.labelDataCount.Location = new System.Drawing.Point(781, 495);
 			this.labelDataCount.Name = "labelDataCount";
-			this.labelDataCount.Size = new System.Drawing.Size(63, 13);
+			this.labelDataCount.Size = new System.Drawing.Size(63, 14);
 			this.labelDataCount.TabIndex = 28;
 			this.labelDataCount.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 

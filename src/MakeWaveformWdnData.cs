@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 
-using Mileria.GXW3.Framework.Managed.Common.Forms;
-using Mileria.GXW3.Framework.Managed.Common.Utility;
 using Mileria.GXW3.Resource.StringTable.Managed;
 
 using static Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.MakeWaveformTypeR.MakeWaveformCommon;
