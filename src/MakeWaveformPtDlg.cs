@@ -147,9 +147,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			this.listStroke.Size = new System.Drawing.Size(232, 130);
 			this.listStroke.TabIndex = 7;
 			this.listStroke.View = System.Windows.Forms.View.Details;
-			this.columnX.Width = 110;
+			this.columnX.Width = 105;
 			this.columnX.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.columnY.Width = 110;
+			this.columnY.Width = 105;
 			this.columnY.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// labelX
