@@ -554,59 +554,28 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 		// WDAファイルを開く
 		public DialogResult ImportWFData( ref string unitType )
 		{
-			string filePath;
-			DialogResult result = SelectFilePath( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.READ_WF_DATA, out filePath );
-			if( DialogResult.OK != result )
-			{
-				return result;
-			}
-			uint ret = ReadWdaFile( filePath, ref unitType );
-			if( MakeWaveformCommon.SUCCESS != ret )
-			{
-				ShowErrorCode( ret );
-				return DialogResult.Cancel;
-			}
-			return DialogResult.OK;
+			string readUnitType = unitType;
+			DialogResult result = ImportFile( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.READ_WF_DATA, filePath => ReadWdaFile( filePath, ref readUnitType ) );
+			unitType = readUnitType;
+			return result;
 		}
 
 		// WDAファイルに保存
 		public void ExportWFData()
 		{
-			string filePath;
-			if( DialogResult.OK != SelectFilePath( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.WRITE_WF_DATA, out filePath ) )
-			{
-				return;
-			}
-			ShowErrorCode( WriteWdaFile(filePath) );
+			ExportFile( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.WRITE_WF_DATA, WriteWdaFile );
 		}
 
 		// CSVファイル読込
 		public DialogResult ImportCsv()
 		{
-			string filePath;
-			DialogResult result = SelectFilePath( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.READ_CSV, out filePath );
-			if( DialogResult.OK != result )
-			{
-				return result;
-			}
-			uint ret = ReadCsvFile( filePath );
-			if( MakeWaveformCommon.SUCCESS != ret )
-			{
-				ShowErrorCode( ret );
-				return DialogResult.Cancel;
-			}
-			return DialogResult.OK;
+			return ImportFile( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.READ_CSV, ReadCsvFile );
 		}
 
 		// CSVファイル書込
 		public void ExportCsv()
 		{
-			string filePath;
-			if( DialogResult.OK != SelectFilePath( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.WRITE_CSV, out filePath ) )
-			{
-				return;
-			}
-			ShowErrorCode( WriteCsvFile(filePath) );
+			ExportFile( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE.WRITE_CSV, WriteCsvFile );
 		}
 
 		// デバイスメモリ読込
@@ -840,6 +809,34 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			string text		= string.Format( stringTable.GetString(id), arg );
 			MessageBoxIcon icon = ( MessageBoxButtons.OK == buttons ) ? MessageBoxIcon.Information : MessageBoxIcon.Warning;
 			return MessageBox.Show( text, title, buttons, icon );
+		}
+
+		// ファイルを選択して読み込む (エラーはメッセージ表示)
+		private DialogResult ImportFile( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE mode, Func<string, uint> readFile )
+		{
+			string filePath;
+			DialogResult result = SelectFilePath( mode, out filePath );
+			if( DialogResult.OK != result )
+			{
+				return result;
+			}
+			uint ret = readFile( filePath );
+			if( MakeWaveformCommon.SUCCESS != ret )
+			{
+				ShowErrorCode( ret );
+				return DialogResult.Cancel;
+			}
+			return DialogResult.OK;
+		}
+
+		// ファイルを選択して書き出す (エラーはメッセージ表示)
+		private void ExportFile( MakeWaveformWdaData.ENUM_WF_SELECT_FILE_MODE_CTRL_TYPE mode, Func<string, uint> writeFile )
+		{
+			string filePath;
+			if( DialogResult.OK == SelectFilePath( mode, out filePath ) )
+			{
+				ShowErrorCode( writeFile(filePath) );
+			}
 		}
 
 		// 選択中ユニット名
