@@ -373,10 +373,6 @@ namespace Mileria.GXW3.Entity.Managed.Base.Product
 
         public void GetProfileUnitInfo(ref List<ST_PROFILE_UNIT_INFO> unitInfoList)
         {
-            if (null == unitInfoList)
-            {
-                unitInfoList = new List<ST_PROFILE_UNIT_INFO>();
-            }
             unitInfoList.Clear();
             unitInfoList.AddRange(m_units);
         }
@@ -516,10 +512,6 @@ namespace Mileria.GXW3.Entity.Managed.Base.ProjectInfo.Project
 
         public void SetValue(List<DeviceMemoryData> dataList, SetValueType type)
         {
-            if (null == dataList)
-            {
-                throw new ArgumentNullException(nameof(dataList));
-            }
             lock (EntityModel.SyncRoot)
             {
                 foreach (DeviceMemoryData data in dataList)

@@ -4,7 +4,6 @@
 //     <Value itemType="6" dataType="5">text</Value>
 //   </Item></Section></Part></Profile>
 // with the numbers of the caller's part, section, item and data types.
-using System;
 using System.Globalization;
 using System.Xml;
 
@@ -15,20 +14,12 @@ namespace Mileria.GXW3.Utility.Managed.ProfileAnalyzer
         private XmlDocument m_document;
 
         /// <summary>
-        /// Parses the profile: XML text, or else the path of an XML file.
+        /// Parses the profile (XML text).
         /// </summary>
         public ClrMSF_Profile_ProfileData(string profileXml)
         {
             m_document = new XmlDocument();
-            string text = profileXml ?? "";
-            if (text.TrimStart().StartsWith("<", StringComparison.Ordinal))
-            {
-                m_document.LoadXml(text);
-            }
-            else
-            {
-                m_document.Load(text);
-            }
+            m_document.LoadXml(profileXml);
         }
 
         /// <summary>
