@@ -284,10 +284,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     System.IO.FileAttributes fileAttribute = System.IO.File.GetAttributes(filePath);
                     bool isReadOnly = (fileAttribute & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly;
 
-                    // A read-only file is left in place, and the caller gets WF_DATA_ERROR_NODATA.
+                    // A read-only file is left in place, and the caller gets WF_DATA_ERROR_READONLY_DATA.
                     if (isReadOnly)
                     {
-                        return MakeWaveformCommon.WF_DATA_ERROR_NODATA;
+                        return MakeWaveformCommon.WF_DATA_ERROR_READONLY_DATA;
                     }
 
                     //同じファイル名が存在しないまでチェック

@@ -130,6 +130,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         public uint ImportFileToCSVData(string filePath, ref List<WfChSetting> wfChData, ref List<WaveInfEx> wfPtData, ProfileUnitInfo unitInfo)
         {
             // Any conversion, parse or index error inside returns the validation error code.
+            Microsoft.VisualBasic.FileIO.TextFieldParser parser = null;
             try
             {
 
@@ -139,8 +140,6 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 var wfPtDataStr = new List<WaveInfEx>();
 
                 uint mfDataCount = 0;
-
-                Microsoft.VisualBasic.FileIO.TextFieldParser parser = null;
 
                 try
                 {
@@ -286,6 +285,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             }
             catch
             {
+                // The file is closed here too, so it is not left locked.
+                if (parser != null)
+                {
+                    parser.Close();
+                }
                 return STC_DATA_LOAD_ERR_RW_VALIDATION_CHECK_NG;
             }
         }

@@ -321,12 +321,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
                 if (MAX_MEM_DATA_SIZE < wfChData[wpsaCnt].wfPtStartAddress)
                 {
-                    // This is the inverse of the read-side encoding: low = value % 65535 − 1 and
-                    // high = value / 65535. For example, 70000 gives 4465 − 1 = 4464 and 1, which
-                    // reads back as 4464 + 1 + 65535 = 70000. Values up to 65535 keep the high
-                    // word at 0.
-                    wfStDataLo = wfChData[wpsaCnt].wfPtStartAddress % MAX_MEM_DATA_SIZE - 1;
-                    wfStDataHi = wfChData[wpsaCnt].wfPtStartAddress / MAX_MEM_DATA_SIZE;
+                    // This is the inverse of the read-side encoding: low = (value − 1) % 65535 and
+                    // high = (value − 1) / 65535. For example, 70000 gives 4464 and 1, which reads
+                    // back as 4464 + 1 + 65535 = 70000, and 131070 gives 65534 and 1. Values up to
+                    // 65535 keep the high word at 0.
+                    wfStDataLo = (wfChData[wpsaCnt].wfPtStartAddress - 1) % MAX_MEM_DATA_SIZE;
+                    wfStDataHi = (wfChData[wpsaCnt].wfPtStartAddress - 1) / MAX_MEM_DATA_SIZE;
                 }
                 else
                 {
@@ -345,8 +345,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 int wfPtSizeHi = 0;
                 if (MAX_MEM_DATA_SIZE < wfChData[wpsCnt].wFPtSize)
                 {
-                    wfPtSizeLo = wfChData[wpsCnt].wFPtSize % MAX_MEM_DATA_SIZE - 1;
-                    wfPtSizeHi = wfChData[wpsCnt].wFPtSize / MAX_MEM_DATA_SIZE;
+                    wfPtSizeLo = (wfChData[wpsCnt].wFPtSize - 1) % MAX_MEM_DATA_SIZE;
+                    wfPtSizeHi = (wfChData[wpsCnt].wFPtSize - 1) / MAX_MEM_DATA_SIZE;
                 }
                 else
                 {
@@ -525,8 +525,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             {
                 // The total pattern size uses the same low/high split as the per-channel counts,
                 // so ReadDeviceMemory can rebuild mkPtSize from these two words.
-                wfPtSizeLowD = outputPtSize % MAX_MEM_DATA_SIZE - 1;
-                wfPtSizeHigD = outputPtSize / MAX_MEM_DATA_SIZE;
+                wfPtSizeLowD = (outputPtSize - 1) % MAX_MEM_DATA_SIZE;
+                wfPtSizeHigD = (outputPtSize - 1) / MAX_MEM_DATA_SIZE;
             }
             else
             {

@@ -389,9 +389,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 					comboDevMemName.Items.Add(deviceMem.Name);
 				}
 			}
-			// At least one device memory must exist under DeviceMemoryFolder. With an empty list,
-			// selecting index 0 throws ArgumentOutOfRangeException.
-			comboDevMemName.SelectedIndex = 0;
+			// With no device memory under DeviceMemoryFolder the box stays empty, and a new name
+			// can be typed to create the first one.
+			if (0 < comboDevMemName.Items.Count) {
+				comboDevMemName.SelectedIndex = 0;
+			}
 			
 			//先頭デバイスの初期設定
 			textHeadDevice.Text	= "0";
@@ -402,7 +404,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			m_outputRegDataCount	= CalculateAllPointSizeForWFData();
 			// The range begins at 0 because the start box was just set to "0".
 			int nFormCRangeBegin	= 0;
-			uint nFormCRangeEnd		= m_outputRegDataCount - 1;
+			int nFormCRangeEnd		= (int)m_outputRegDataCount - 1;
 
 			//ダイアログのタイトル、メイン文言、ラベル表示切替え
 			if (m_dlgMode) {
@@ -806,9 +808,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 		/// <param name="e">(i  )　KeyPressイベント引数</param>
 		//*************************************************
 		private void textHeadDevice_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
-			// Digits pass, and 8 (backspace) is the only other character accepted, so the box
-			// always parses as a number. Handled = true drops the key before it reaches the box.
-			// Pasted text does not pass through this handler.
+			// Digits pass, and 8 (backspace) is the only other character accepted. Handled = true
+			// drops the key before it reaches the box. Pasted text does not pass through this
+			// handler; TextChanged drops its other characters.
 			if (e.KeyChar <'0' || '9' < e.KeyChar) {
 				if (e.KeyChar != 8) {
 					//入力文字カウントをしない
@@ -829,7 +831,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			// Stripping leading zeros assigns Text inside the loop, which raises this handler
 			// again before the loop continues. "007" becomes "07" and then "7". "00" stops at "0"
 			// because a single character is left alone. An emptied box is reset to "0", which also
-			// re-raises the handler. In standalone mode the range is head to head + count - 1, so
+			// re-raises the handler. Pasted characters other than digits are dropped first, so
+			// "1.5" becomes "15". In standalone mode the range is head to head + count - 1, so
 			// head 100 with count 50 shows 100 to 149.
 			int head;
 			string text;
@@ -838,6 +841,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
 			//文字取得
 			text	= textHeadDevice.Text.ToString();
+			//Drops what is not a digit (a paste); setting Text runs this handler again
+			string digits	= new string(Array.FindAll(text.ToCharArray(), c => '0' <= c && c <= '9'));
+			if (digits != text) {
+				textHeadDevice.Text	= digits;
+				return;
+			}
 			//2桁以上処理する
 			if (1 < text.Length) {
 				//先頭ゼロチェック

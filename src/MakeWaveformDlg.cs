@@ -838,13 +838,20 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 		   Assembly assembly = Assembly.GetExecutingAssembly();
 		   // The resource name must match the embedded resource path exactly. Otherwise no stream
 		   // is found and the icon cannot be built.
-		   Icon icon = new Icon( assembly.GetManifestResourceStream( OVER_ICON_RESOURCE_NAME ) );
+		   System.IO.Stream stream = assembly.GetManifestResourceStream( OVER_ICON_RESOURCE_NAME );
+		   Icon icon = new Icon( stream );
 		   Bitmap bmp = new Bitmap( icon.Width, icon.Height );
 		   Graphics gra = Graphics.FromImage( bmp );
+		   SolidBrush brush = new SolidBrush( this.BackColor );
 		   // The bitmap is filled with the form's BackColor before the icon is drawn, so
 		   // transparent parts of the icon take that color, not the label's white.
-		   gra.FillRectangle( new SolidBrush( this.BackColor ), 0, 0, bmp.Width, bmp.Height );
+		   gra.FillRectangle( brush, 0, 0, bmp.Width, bmp.Height );
 		   gra.DrawIcon( icon, 0, 0 );
+		   // Only the bitmap is kept; the drawing objects and the resource stream are released.
+		   brush.Dispose();
+		   gra.Dispose();
+		   icon.Dispose();
+		   stream.Dispose();
 
 		   return bmp;
 		}

@@ -80,6 +80,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 //ハイライト部より右のグレーアウト
                 drawToBitmap.FillRectangle(brash, m_graphBase.X + ((int)m_highlightRect.X) + ((int)m_highlightRect.Width), m_graphBase.Y,
                                               m_graphSize.Width - (((int)m_highlightRect.X) + ((int)m_highlightRect.Width)), m_graphSize.Height);
+                brash.Dispose();
             }
 
             //X軸目盛り
@@ -108,6 +109,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             // 201 puts it at offset 100.
             drawToBitmap.DrawLine(pen, m_graphBase.X, (int)m_graphSize.Height / 2 + m_graphBase.Y, 
                                            m_graphSize.Width + m_graphBase.X, (int)m_graphSize.Height / 2 + m_graphBase.Y);
+            pen.Dispose();
+            penScale.Dispose();
 
         }
 
@@ -161,6 +164,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 xPrePos = xNextPos;
                 yPrePos = yNextPos;
             }
+            pen.Dispose();
         }
 
         /// <summary>

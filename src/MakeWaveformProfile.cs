@@ -375,10 +375,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 // アナログ出力チャンネル数を取得
                 if (GetChannelInfo(unitInfo, ref szData))
                 {
-                    // Convert.ToInt32 throws on non-numeric text and is not caught here.
-                    // GetStringData leaves szData as "" for "NA", and "" also throws
-                    // FormatException.
-                    profileInfo.chNum = System.Convert.ToInt32(szData);
+                    // GetStringData leaves szData as "" for "NA". Text that is not a number,
+                    // "" included, gives chNum 0, as a missing item does.
+                    int.TryParse(szData, out profileInfo.chNum);
                 }
                 else
                 {

@@ -312,7 +312,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 }
 
                 // write file header data
-                writer = new BinaryWriter(File.OpenWrite(filePath));
+                writer = new BinaryWriter(File.Open(filePath, FileMode.Create, FileAccess.Write));
                 writer.Write((ushort)WF_FILE_VERSION_NOW);
                 writer.Write((ushort)unitCode);
                 writer.Write((ushort)unitCoreCode);
@@ -417,12 +417,20 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             }
             catch
             {
-                // This path does not restore the backup.
+                // A write that throws after the backup was made puts the original file back.
                 retVal = 0x00FFFF05u;
+                if (writer != null)
+                {
+                    writer.Close();
+                }
+                if (overWriteMode && string.Empty != strBackupFilePath)
+                {
+                    MakeWaveformCommon.ChangeBackupFileStatus(filePath, ref strBackupFilePath, false, strMessage, true);
+                }
             }
             finally
             {
-                // Closing the writer also closes the FileStream from File.OpenWrite.
+                // Closing the writer also closes the FileStream from File.Open.
                 if (writer != null)
                 {
                     writer.Close();

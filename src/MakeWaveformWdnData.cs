@@ -214,7 +214,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     ret = ChangeBackupFileStatus(filePath, ref mode, true, tabID, false);
                 }
 
-                writer = new BinaryWriter((Stream)System.IO.File.OpenWrite(filePath));
+                writer = new BinaryWriter((Stream)System.IO.File.Open(filePath, FileMode.Create, FileAccess.Write));
 
                 // writing the header part
                 writer.Write((UInt16)1);                            //version
@@ -289,7 +289,15 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             }
             catch
             {
-                //failed to output file
+                //failed to output file; a backup already made is moved back
+                if (writer != null)
+                {
+                    writer.Close();
+                }
+                if (overWriteMode && string.Empty != mode)
+                {
+                    ChangeBackupFileStatus(filePath, ref mode, false, tabID, true);
+                }
                 return (STC_WDN_DATA_SAVE_ERR_OTHER);
             }
             finally

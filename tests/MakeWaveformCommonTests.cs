@@ -83,7 +83,7 @@ namespace MakeWaveform.Tests
             Assert.Equal("new", File.ReadAllText(path));
 
             File.SetAttributes(path, FileAttributes.ReadOnly);
-            Assert.Equal(WF_DATA_ERROR_NODATA, ChangeBackupFileStatus(path, ref backup, true, ".bak{0}"));
+            Assert.Equal(WF_DATA_ERROR_READONLY_DATA, ChangeBackupFileStatus(path, ref backup, true, ".bak{0}"));
             File.SetAttributes(path, FileAttributes.Normal);
             File.Delete(path);
             File.Delete(path + ".bak0");

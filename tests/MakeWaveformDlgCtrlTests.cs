@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.MakeWaveformTypeR;
+using Mileria.GXW3.Entity.Managed.Base.ProjectInfo.Project;
 using Xunit;
 using static Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.MakeWaveformTypeR.MakeWaveformCommon;
 
@@ -176,6 +177,13 @@ namespace MakeWaveform.Tests
             Assert.Equal(GridTexts(ctrl), GridTexts(opened));
             Assert.Equal("Ramp", opened.GetPatternStr(2, 1));
             Assert.Equal(Samples(ctrl, 2), Samples(opened, 2));
+
+            // A write that fails after the backup was made puts the saved file back.
+            byte[] saved = File.ReadAllBytes(path);
+            var broken = new List<WfChSetting> { new WfChSetting { wfPtNo = null } };
+            Assert.Equal(WF_DATA_ERROR_FILE_OPEN, new MakeWaveformWdaData().ExportFileToWFData(path, true, broken, new List<WaveInfEx>(), 1, 1));
+            Assert.Equal(saved, File.ReadAllBytes(path));
+            Assert.Single(Directory.GetFiles(Path.GetDirectoryName(path), Path.GetFileName(path) + "*"));
             File.Delete(path);
         }
 
@@ -259,6 +267,13 @@ namespace MakeWaveform.Tests
                     Assert.Equal(ctrl.GetInfoStr(row, col), read.GetInfoStr(row, col));
             Assert.Equal(Samples(ctrl, 1), Samples(read, 1));
             Assert.Equal(Samples(ctrl, 2), Samples(read, 2));
+
+            // A value of whole 65535 blocks is split so that low + 1 + high * 65535 gives it back.
+            channels[0] = new WfChSetting { wfPtNo = "", wfPtStartAddress = 131070 };
+            Assert.Equal(SUCCESS, devMem.WriteDeviceMemory(devMemName, 500, CH_DATA_LENGTH + 8, channels, patterns));
+            var words = new List<DeviceMemoryData>();
+            new MakeWaveformDevMemAdapter(devMemName).GetValue(500 + 2 * CHANNEL_MAX, 500 + 2 * CHANNEL_MAX + 2, ref words);
+            Assert.Equal(131070, words[0].MemData[0] + 1 + words[1].MemData[0] * 65535);
         }
 
         [Fact]

@@ -72,6 +72,10 @@ namespace MakeWaveform.Tests
                 head.Text = "00100";
                 Assert.Equal("100", head.Text);
                 Assert.Equal("100 - 204", Find<Label>(dlg, "labelWriteDeviceRange").Text);
+                // A paste passes no key filter: what is not a digit goes.
+                head.Text = "1.5";
+                Assert.Equal("15", head.Text);
+                Assert.Equal("15 - 119", Find<Label>(dlg, "labelWriteDeviceRange").Text);
             }
         }
     }

@@ -51,6 +51,14 @@ namespace MakeWaveform.Tests
                 Assert.Equal("saw", dlg.WaveInf.wavePtnInfo.wfPtName);
                 Assert.Equal("one ramp", dlg.WaveInf.wavePtnInfo.wfPtComment);
                 Assert.Equal(written.graphPoint.wavePointAry, dlg.WaveInf.graphPoint.wavePointAry);
+
+                // A write that fails after the backup was made puts the written file back.
+                byte[] saved = File.ReadAllBytes(path);
+                WaveInfEx nameless = written;
+                nameless.wavePtnInfo.wfPtName = null;
+                dlg.WaveInf = nameless;
+                Assert.NotEqual(SUCCESS, dlg.WriteWdnFile(path));
+                Assert.Equal(saved, File.ReadAllBytes(path));
             }
             using (var dlg = new MakeWaveformPtDlg { UnitInfo = Unit(4) })
             {
