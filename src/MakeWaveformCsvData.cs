@@ -28,17 +28,17 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         /// <summary>
         /// Result code (failed to open the data input file)
         /// </summary>
-        private const uint STC_CSV_INPUT_NOT_OPEN = 0x00FFFF08;
+        private const uint STC_CSV_INPUT_NOT_OPEN = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN_CSV;
 
         /// <summary>
         /// Result code (failed to check of read setting data item)
         /// </summary>
-        private const uint STC_DATA_LOAD_ERR_RW_VALIDATION_CHECK_NG = 0x00FFFF09;
+        private const uint STC_DATA_LOAD_ERR_RW_VALIDATION_CHECK_NG = MakeWaveformCommon.WF_DATA_ERROR_DATA_CSV;
 
         /// <summary>
         /// Result code (no data to output)
         /// </summary>
-        private const uint STC_DATA_SAVE_ERR_RW_OTHER = 0x00FFFF06;
+        private const uint STC_DATA_SAVE_ERR_RW_OTHER = MakeWaveformCommon.WF_DATA_ERROR_NODATA;
         
         /// <summary>
         /// The maximum number of waveform channel
@@ -515,8 +515,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
             //Get the waveform setting data for the no.1 ch
             GetChWfNoData(m_wfFChData, 1, ref curAdrNo);
-            GetChData(m_wfFChData, 1, 3, ref curOutputSize);
-            GetChData(m_wfFChData, 1, 4, ref curAddrStart);
+            GetChData(m_wfFChData, 1, ChSetItemNum.WF_PT_START_ADDRESS, ref curOutputSize);
+            GetChData(m_wfFChData, 1, ChSetItemNum.WF_PT_SIZE, ref curAddrStart);
 
             adrNo.Add(curAdrNo);
             addrStart.Add(curOutputSize);
@@ -530,8 +530,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
                 //Get the waveform setting data
                 GetChWfNoData(m_wfFChData, chNumber, ref curAdrNo);
-                GetChData(m_wfFChData, chNumber, 3, ref curOutputSize);
-                GetChData(m_wfFChData, chNumber, 4, ref curAddrStart);
+                GetChData(m_wfFChData, chNumber, ChSetItemNum.WF_PT_START_ADDRESS, ref curOutputSize);
+                GetChData(m_wfFChData, chNumber, ChSetItemNum.WF_PT_SIZE, ref curAddrStart);
 
                 // Conversion of Wf No data
                 CnvWfPtNoStrToValueData(curAdrNo, ref wfNoAry);

@@ -16,7 +16,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         private readonly int MAX_MEM_DATA_SIZE = 65535;
 
         // デバイスメモリ読込エラー
-        private const uint ERR_READ_DEVICE_MEMORY = 0xFFFF20;
+        private const uint ERR_READ_DEVICE_MEMORY = MakeWaveformCommon.WF_DATA_ERROR_FILE_REG_ERROR_DEV_MEM_READ;
         
         #endregion
 

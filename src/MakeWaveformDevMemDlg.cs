@@ -316,14 +316,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 				//デバイスメモリ作成判定
 				if (!CanCreateDevice()) {
 					//デバイスメモリ作成不可
-					return 0x00FFFF19;
+					return MakeWaveformCommon.WF_DATA_ERROR_FILE_REG_DEV_MEM_MAKE_DATA_SIZE_OVER;
 				}
 				
 				//デバイスメモリ作成
 				ret	= CreateDevice();
 				if (!ret) {
 					//デバイスメモリ作成エラー
-					return 0x00FFFF19;
+					return MakeWaveformCommon.WF_DATA_ERROR_FILE_REG_DEV_MEM_MAKE_DATA_SIZE_OVER;
 				}
 			}
 

@@ -83,7 +83,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             catch
             {
                 // The stream is not yet open here, so nothing needs closing.
-                return 0x00FFFF25u;
+                return MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN_WDA;
             }
             try
             {
@@ -110,7 +110,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 // discarded. The reader is still closed by the finally block.
                 if (MakeWaveformCommon.SUCCESS != retVal)
                 {
-                    return 0x00FFFF10u;
+                    return MakeWaveformCommon.WF_DATA_ERROR_DATA_WDA;
                 }
 
                 // reading wfChSetting
@@ -201,7 +201,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             {
                 // Any exception while reading, including a truncated file, is reported as a format
                 // error rather than a read error.
-                retVal = 0x00FFFF10u;
+                retVal = MakeWaveformCommon.WF_DATA_ERROR_DATA_WDA;
             }
             finally
             {
@@ -237,7 +237,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             // 現DataPtは 5(4DA：4)
             if (WF_FILE_VERSION_NOW < header.fileVersion)
             {
-                retVal = 0x00FFFF13u;
+                retVal = MakeWaveformCommon.WF_DATA_ERROR_FILE_VER;
             }
             // Mode 1 expects dataPt 5 and mode 0 expects 4. Any other mode sets 0xffff, which
             // fails against any header value other than 0xffff.
@@ -255,18 +255,18 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             }
             if ((MakeWaveformCommon.SUCCESS == retVal) && (dataPt != header.dataPt))
             {
-                retVal = 0x00FFFF05u;
+                retVal = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN;
             }
             if (0 == exportFileMode)
             {
                 // In mode 0 the file must hold no channel records and exactly one pattern.
                 if ((MakeWaveformCommon.SUCCESS == retVal) && (0 != header.dataChCount))
                 {
-                    retVal = 0x00FFFF05u;
+                    retVal = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN;
                 }
                 if ((MakeWaveformCommon.SUCCESS == retVal) && (0x01 != header.dataPtCount))
                 {
-                    retVal = 0x00FFFF05u;
+                    retVal = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN;
                 }
             }
 
@@ -418,7 +418,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             catch
             {
                 // A write that throws after the backup was made puts the original file back.
-                retVal = 0x00FFFF05u;
+                retVal = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN;
                 if (writer != null)
                 {
                     writer.Close();

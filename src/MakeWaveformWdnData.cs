@@ -21,22 +21,22 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         /// <summary>
         /// Result code (failed to open the data input file)
         /// </summary>
-        private const uint STC_WDN_INPUT_NOT_OPEN = 0x00FFFF27;
+        private const uint STC_WDN_INPUT_NOT_OPEN = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN_WDN;
 
         /// <summary>
         /// Result code (unit code does not match)
         /// </summary>
-        private const uint STC_WDN_DATA_LOAD_ERR_UNIT_NOT_MATCH = 0x00FFFF24;
+        private const uint STC_WDN_DATA_LOAD_ERR_UNIT_NOT_MATCH = MakeWaveformCommon.WF_DATA_ERROE_UNIT_TYPE_NO_MATCH;
 
         /// <summary>
         /// Result code (failed to read the file)
         /// </summary>
-        private const uint STC_WDN_DATA_LOAD_ERR_OTHER = 0x00FFFF26;
+        private const uint STC_WDN_DATA_LOAD_ERR_OTHER = MakeWaveformCommon.WF_DATA_ERROR_DATA_WDN;
 
         /// <summary>
         /// Result code (failed to output the file)
         /// </summary>
-        private const uint STC_WDN_DATA_SAVE_ERR_OTHER = 0x00FFFF05;
+        private const uint STC_WDN_DATA_SAVE_ERR_OTHER = MakeWaveformCommon.WF_DATA_ERROR_FILE_OPEN;
 
         /// <summary>
         /// Currently selected point number waveform data is read in.
@@ -113,14 +113,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 wavePtninfo.wfPtNo = reader.ReadUInt16();
                 // The name is a fixed 34-byte UTF-16 field (17 characters), padded with NULs that
                 // are trimmed here.
-                wavePtninfo.wfPtName = Encoding.Unicode.GetString(reader.ReadBytes(34));
+                wavePtninfo.wfPtName = Encoding.Unicode.GetString(reader.ReadBytes(MakeWaveformWdaData.WF_PT_NAME_LENGTH));
                 wavePtninfo.wfPtName = wavePtninfo.wfPtName.TrimEnd('\0');
                 wavePtninfo.digitalValueRangeNo = reader.ReadUInt16();
                 wavePtninfo.dititalValueRangeSize = reader.ReadUInt16();
                 wavePtninfo.wfDataSize = (int)reader.ReadUInt32();
                 // The comment is a fixed 130-byte UTF-16 field (65 characters), NUL padded like
                 // the name.
-                wavePtninfo.wfPtComment = Encoding.Unicode.GetString(reader.ReadBytes(130));
+                wavePtninfo.wfPtComment = Encoding.Unicode.GetString(reader.ReadBytes(MakeWaveformWdaData.WF_PT_COMMENT_LENGTH));
                 wavePtninfo.wfPtComment = wavePtninfo.wfPtComment.TrimEnd('\0');
                 wavePtninfo.wfGraphPointRange.ptOrigin.xPos = reader.ReadInt32();
                 wavePtninfo.wfGraphPointRange.ptOrigin.yPos = reader.ReadInt32();
@@ -217,7 +217,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 writer = new BinaryWriter((Stream)System.IO.File.Open(filePath, FileMode.Create, FileAccess.Write));
 
                 // writing the header part
-                writer.Write((UInt16)1);                            //version
+                writer.Write((UInt16)MakeWaveformWdaData.WF_FILE_VERSION_NOW); //version
                 writer.Write((UInt16)unitCode);                     //unit code                    
                 writer.Write((UInt16)unitCoreCode);                 //unit core code                   
                 writer.Write((UInt16)4);                            //data waveform points
@@ -234,14 +234,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 Byte[] byHoldData = System.Text.Encoding.Unicode.GetBytes(ptWaveInfEx.wavePtnInfo.wfPtName);
                 // Resize zero-pads or truncates to the fixed 34 bytes so the following fields stay
                 // at the offsets the reader expects.
-                System.Array.Resize<byte>(ref byHoldData, 34);
+                System.Array.Resize<byte>(ref byHoldData, MakeWaveformWdaData.WF_PT_NAME_LENGTH);
                 writer.Write(byHoldData);                                //waveform point name    
                 writer.Write((UInt16)ptWaveInfEx.wavePtnInfo.digitalValueRangeNo);  //Digital value range number
                 writer.Write((UInt16)ptWaveInfEx.wavePtnInfo.dititalValueRangeSize);  //Digital value range size
                 writer.Write((UInt32)ptWaveInfEx.wavePtnInfo.wfDataSize);      //Waveform objects data size
                 byHoldData = Encoding.Unicode.GetBytes(ptWaveInfEx.wavePtnInfo.wfPtComment);
                 // Same fixed-width rule as the name, 130 bytes for the comment.
-                System.Array.Resize<byte>(ref byHoldData, 130);
+                System.Array.Resize<byte>(ref byHoldData, MakeWaveformWdaData.WF_PT_COMMENT_LENGTH);
                 writer.Write(byHoldData);                               //waveform comments
                 writer.Write(ptWaveInfEx.wavePtnInfo.wfGraphPointRange.ptOrigin.xPos);
                 writer.Write(ptWaveInfEx.wavePtnInfo.wfGraphPointRange.ptOrigin.yPos);
