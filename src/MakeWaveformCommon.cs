@@ -351,31 +351,31 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             tempWavePoint = new WavePoint();
             int dataCnt = 0;
 
-            for (int ch = 0; ch < (int)wfCSVChSettingAry.Count; ch++)
+            for (int ch = 0; ch < wfCSVChSettingAry.Count; ch++)
             {
                 tempWaveInfEX = new WaveInfEx();
                 tempWaveInfEX.graphPoint.wavePointAry = new List<WavePoint>();
                 tempWaveInfEX.strokePositionAry = new List<WaveStroke>();
-                if (ch < (int)wfCSVChSettingAry.Count)
+                if (ch < wfCSVChSettingAry.Count)
                 {
                     dataCnt = 0;
                     tempWaveChInfo = wfCSVChSettingAry[ch];
 
-                    tempWaveInfEX.wavePtnInfo.wfPtNo                        = (ushort)(ch + 1);
+                    tempWaveInfEX.wavePtnInfo.wfPtNo                        = ch + 1;
                     tempWaveInfEX.wavePtnInfo.digitalValueRangeNo           = 2;
-                    tempWaveInfEX.wavePtnInfo.wfDataSize                    = (int)tempWaveChInfo.wFPtSize;
+                    tempWaveInfEX.wavePtnInfo.wfDataSize                    = tempWaveChInfo.wFPtSize;
                     tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptOrigin.xPos = 0;
                     tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptOrigin.yPos = MakeWaveformCommon.WF_DIGITAL_MIN;
                     tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptOrigin.pointType = 0;
-                    tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptMaxXY.xPos = (int)tempWaveChInfo.wFPtSize;
+                    tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptMaxXY.xPos = tempWaveChInfo.wFPtSize;
                     tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptMaxXY.yPos = MakeWaveformCommon.WF_DIGITAL_MAX;
                     tempWaveInfEX.wavePtnInfo.wfGraphPointRange.ptMaxXY.pointType = 0;
 
                     // Start addresses count from WF_STARTADDR_MIN, so address 10100 with size 3
                     // reads wfCSVData[100] to [102]. wfCSVData must hold at least addr + wFPtSize
                     // values or the indexer throws.
-                    addr = (int)tempWaveChInfo.wfPtStartAddress - MakeWaveformCommon.WF_STARTADDR_MIN;
-                    addre = addr + (int)tempWaveChInfo.wFPtSize;
+                    addr = tempWaveChInfo.wfPtStartAddress - MakeWaveformCommon.WF_STARTADDR_MIN;
+                    addre = addr + tempWaveChInfo.wFPtSize;
 
                     // The graph always begins with a point at (0, 0), so samples sit at x = 1 to
                     // wFPtSize and the list holds wFPtSize + 1 points; for size 3 that is 4
@@ -429,7 +429,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 }
                 else
                 {
-                    tempWaveInfEX.wavePtnInfo.wfPtNo = (ushort)(ch + 1);
+                    tempWaveInfEX.wavePtnInfo.wfPtNo = ch + 1;
                     wfCSVPtInfEX.Add(tempWaveInfEX);
                 }
             }
@@ -762,7 +762,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         {
             EntityProvider elementProvider = new EntityProvider();
             Mileria.GXW3.Entity.Managed.Framework.IRoot root = elementProvider.FindRoot("Project");
-            Mileria.GXW3.Entity.Managed.Framework.IElement[] memArry = ((Mileria.GXW3.Entity.Managed.Framework.IElement)(root)).FindDescendants(Mileria.GXW3.Entity.Managed.Base.ProjectInfo.Project.Types.DeviceMemory);
+            Mileria.GXW3.Entity.Managed.Framework.IElement[] memArry = root.FindDescendants(Mileria.GXW3.Entity.Managed.Base.ProjectInfo.Project.Types.DeviceMemory);
             return memArry;
         }
 

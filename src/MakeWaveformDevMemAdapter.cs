@@ -20,14 +20,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         /// </summary>
         private string m_devMemName;
 
-#pragma warning disable 0169
         /// <summary>
         /// These readonly fields may be assigned only in a constructor, which is why the named
         /// constructor sets them again.
         /// </summary>
         private readonly string BASE_DEVICE_NAME = "ZR0";
         private readonly int DEV_MEM_SIZE = 1;
-#pragma warning restore 0169
 
         #region フィールド変数
         /// <summary>
@@ -75,9 +73,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             {
                 // 構造体G
                 IDeviceMemory nodeG_member = nodeG_cnt as IDeviceMemory;
-                // The cast above yields null for an element that is not an IDeviceMemory, and this
-                // line then throws; every element returned must be a device memory.
-                IElement nodeG_memberIFParent = nodeG_member.Parent;
+                // The cast above yields null for an element that is not an IDeviceMemory, and the
+                // name check then throws; every element returned must be a device memory.
                 // 構造体Gエレメント名称とパラメーター写された名前一致
                 if (devMemName == nodeG_member.Name)
                 {

@@ -217,7 +217,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     {
                         return ERR_READ_DEVICE_MEMORY;
                     }
-                    devMemDigitalValue.Add((short)memoryDataList[idx + l].MemData[0]);
+                    devMemDigitalValue.Add(value);
                 }
                 
                 // WaveFormChデータに対して、値が正しいかチェック

@@ -286,7 +286,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			// The start number is read from the text box again, not from m_outputRegStartNo. A
 			// failed parse leaves 0. m_devMemName holds a name only after OK was confirmed;
 			// otherwise it stays empty.
-			int.TryParse(textHeadDevice.Text.ToString(), out outputRegStartNum);
+			int.TryParse(textHeadDevice.Text, out outputRegStartNum);
 			
 			//デバイスメモリ読出し
 			retCode = m_makeWaveformDevMemData.ReadDeviceMemory
@@ -330,7 +330,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			int outputRegStartNum	= 0;
 			// The start number follows the same rule as in ReadDevice. The count written is the
 			// one computed in OnInitDialog and shown in the range label.
-			int.TryParse(textHeadDevice.Text.ToString(), out outputRegStartNum);
+			int.TryParse(textHeadDevice.Text, out outputRegStartNum);
 			
 			//デバイスメモリ書込み
 			retCode = m_makeWaveformDevMemData.WriteDeviceMemory
@@ -840,7 +840,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			//先頭デバイスにテキスト変更の制御
 
 			//文字取得
-			text	= textHeadDevice.Text.ToString();
+			text	= textHeadDevice.Text;
 			//Drops what is not a digit (a paste); setting Text runs this handler again
 			string digits	= new string(Array.FindAll(text.ToCharArray(), c => '0' <= c && c <= '9'));
 			if (digits != text) {
@@ -865,7 +865,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			}
 
 			//空の場合は0を設定
-			text	= textHeadDevice.Text.ToString();
+			text	= textHeadDevice.Text;
 			if (string.Empty == text) {
 				textHeadDevice.Text	= "0";
 			}
@@ -875,7 +875,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 				//単体ツールの場合、書き込み範囲を更新する
 
 				//先頭デバイスに入力された値を取得
-				head			= int.Parse(textHeadDevice.Text.ToString());
+				head			= int.Parse(textHeadDevice.Text);
 				//終点デバイス計算
 				int tail		= head + (int)m_outputRegDataCount - 1;
 				

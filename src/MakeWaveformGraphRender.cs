@@ -76,10 +76,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 Brush brash = new SolidBrush(MakeWaveformCommon.NO_HIGHLIGHT_COLOR);
                 //ハイライト部より左のグレーアウト
                 drawToBitmap.FillRectangle(brash, m_graphBase.X, m_graphBase.Y, 
-                                              (m_graphBase.X + ((int)m_highlightRect.X)) - m_graphBase.X, m_graphSize.Height);
+                                              (m_graphBase.X + m_highlightRect.X) - m_graphBase.X, m_graphSize.Height);
                 //ハイライト部より右のグレーアウト
-                drawToBitmap.FillRectangle(brash, m_graphBase.X + ((int)m_highlightRect.X) + ((int)m_highlightRect.Width), m_graphBase.Y,
-                                              m_graphSize.Width - (((int)m_highlightRect.X) + ((int)m_highlightRect.Width)), m_graphSize.Height);
+                drawToBitmap.FillRectangle(brash, m_graphBase.X + m_highlightRect.X + m_highlightRect.Width, m_graphBase.Y,
+                                              m_graphSize.Width - (m_highlightRect.X + m_highlightRect.Width), m_graphSize.Height);
                 brash.Dispose();
             }
 
@@ -107,8 +107,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             drawToBitmap.DrawRectangle(pen, m_graphBase.X, m_graphBase.Y, m_graphSize.Width - 1, m_graphSize.Height - 1);
             // The centre line is drawn at half the height, using integer division, so a height of
             // 201 puts it at offset 100.
-            drawToBitmap.DrawLine(pen, m_graphBase.X, (int)m_graphSize.Height / 2 + m_graphBase.Y, 
-                                           m_graphSize.Width + m_graphBase.X, (int)m_graphSize.Height / 2 + m_graphBase.Y);
+            drawToBitmap.DrawLine(pen, m_graphBase.X, m_graphSize.Height / 2 + m_graphBase.Y, 
+                                           m_graphSize.Width + m_graphBase.X, m_graphSize.Height / 2 + m_graphBase.Y);
             pen.Dispose();
             penScale.Dispose();
 

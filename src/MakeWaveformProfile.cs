@@ -346,8 +346,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             
             foreach ( ProfileSpec.ST_PROFILE_UNIT_INFO unitInfo in m_AnalogUnitInfoArray )
             {
-                string szTmp = unitInfo.szTypeName;
-                szUnitList. Add( szTmp );
+                szUnitList.Add( unitInfo.szTypeName );
             }
 
             return true;

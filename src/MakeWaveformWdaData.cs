@@ -136,7 +136,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 }
 
                 // reading wfPtData
-                for (int i = 0; i < (long)wfFileHeader.dataPtCount; i++)
+                for (int i = 0; i < wfFileHeader.dataPtCount; i++)
                 {
                     MakeWaveformCommon.WaveInfEx wavePtnInfo = new MakeWaveformCommon.WaveInfEx();
                     wavePtnInfo.graphPoint.wavePointAry = new List<MakeWaveformCommon.WavePoint>();
@@ -146,14 +146,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     // The name is a fixed 34-byte UTF-16 field, 17 characters. Trailing NUL
                     // padding written by Array.Resize on export is trimmed off.
                     wavePtnInfo.wavePtnInfo.wfPtName = Encoding.Unicode.GetString(reader.ReadBytes(WF_PT_NAME_LENGTH));
-                    wavePtnInfo.wavePtnInfo.wfPtName = wavePtnInfo.wavePtnInfo.wfPtName.TrimEnd(new char[] { (char)0x0000 });;
+                    wavePtnInfo.wavePtnInfo.wfPtName = wavePtnInfo.wavePtnInfo.wfPtName.TrimEnd(new char[] { (char)0x0000 });
                     wavePtnInfo.wavePtnInfo.digitalValueRangeNo = reader.ReadUInt16();
                     wavePtnInfo.wavePtnInfo.dititalValueRangeSize = reader.ReadUInt16();
                     wavePtnInfo.wavePtnInfo.wfDataSize = (int)reader.ReadUInt32();
                     // The comment is a fixed 130-byte UTF-16 field, 65 characters, trimmed the
                     // same way as the name.
                     wavePtnInfo.wavePtnInfo.wfPtComment = Encoding.Unicode.GetString(reader.ReadBytes(WF_PT_COMMENT_LENGTH));
-                    wavePtnInfo.wavePtnInfo.wfPtComment = wavePtnInfo.wavePtnInfo.wfPtComment.TrimEnd(new char[] { (char)0x0000 });;
+                    wavePtnInfo.wavePtnInfo.wfPtComment = wavePtnInfo.wavePtnInfo.wfPtComment.TrimEnd(new char[] { (char)0x0000 });
                     wavePtnInfo.wavePtnInfo.wfGraphPointRange.ptOrigin.xPos = reader.ReadInt32();
                     wavePtnInfo.wavePtnInfo.wfGraphPointRange.ptOrigin.yPos = reader.ReadInt32();
                     wavePtnInfo.wavePtnInfo.wfGraphPointRange.ptOrigin.pointType = reader.ReadUInt32();
@@ -299,7 +299,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             // ChangeBackupFileStatus call.
             Reso.StringTable myStringTable = Reso.StringTable.CreateStringTable(this);
             string strMessage = "";
-            strMessage = myStringTable.GetString(Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID.STRINGID_GXW3_UNITTOOL_MAKEWAV_MAKEMSGBOX0007);
+            strMessage = myStringTable.GetString(Reso.GXW3StringID.STRINGID_GXW3_UNITTOOL_MAKEWAV_MAKEMSGBOX0007);
 
             try
             {

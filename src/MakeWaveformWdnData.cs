@@ -214,7 +214,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     ret = ChangeBackupFileStatus(filePath, ref mode, true, tabID, false);
                 }
 
-                writer = new BinaryWriter((Stream)System.IO.File.Open(filePath, FileMode.Create, FileAccess.Write));
+                writer = new BinaryWriter(File.Open(filePath, FileMode.Create, FileAccess.Write));
 
                 // writing the header part
                 writer.Write((UInt16)MakeWaveformWdaData.WF_FILE_VERSION_NOW); //version
