@@ -504,23 +504,23 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             // The necessity of output WF setting
             bool outFlag = false;
 
-            int curOutputSize = 0;
             int curAddrStart = 0;
+            int curOutputSize = 0;
             int curDigitalSum = 0;
 
-            int tmpOutputSize = 0;
             int tmpAddrStart = 0;
+            int tmpOutputSize = 0;
 
             int writeAllSize = 0;
 
             //Get the waveform setting data for the no.1 ch
             GetChWfNoData(m_wfFChData, 1, ref curAdrNo);
-            GetChData(m_wfFChData, 1, ChSetItemNum.WF_PT_START_ADDRESS, ref curOutputSize);
-            GetChData(m_wfFChData, 1, ChSetItemNum.WF_PT_SIZE, ref curAddrStart);
+            GetChData(m_wfFChData, 1, ChSetItemNum.WF_PT_START_ADDRESS, ref curAddrStart);
+            GetChData(m_wfFChData, 1, ChSetItemNum.WF_PT_SIZE, ref curOutputSize);
 
             adrNo.Add(curAdrNo);
-            addrStart.Add(curOutputSize);
-            outPutWfSize.Add(curAddrStart);
+            addrStart.Add(curAddrStart);
+            outPutWfSize.Add(curOutputSize);
 
             //For the no.2 ch and later (duplicate check)
             for (uint chNumber = 2; chNumber <= m_wfFChData.Count; chNumber++)
@@ -530,8 +530,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
                 //Get the waveform setting data
                 GetChWfNoData(m_wfFChData, chNumber, ref curAdrNo);
-                GetChData(m_wfFChData, chNumber, ChSetItemNum.WF_PT_START_ADDRESS, ref curOutputSize);
-                GetChData(m_wfFChData, chNumber, ChSetItemNum.WF_PT_SIZE, ref curAddrStart);
+                GetChData(m_wfFChData, chNumber, ChSetItemNum.WF_PT_START_ADDRESS, ref curAddrStart);
+                GetChData(m_wfFChData, chNumber, ChSetItemNum.WF_PT_SIZE, ref curOutputSize);
 
                 // Conversion of Wf No data
                 CnvWfPtNoStrToValueData(curAdrNo, ref wfNoAry);
@@ -540,8 +540,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 for (int i = 0; i < adrNo.Count; i++)
                 {
                     tmpAdrNo = adrNo[i];
-                    tmpOutputSize = addrStart[i];
-                    tmpAddrStart = outPutWfSize[i];
+                    tmpAddrStart = addrStart[i];
+                    tmpOutputSize = outPutWfSize[i];
 
                     wfNoAryTmp.Clear();
 
@@ -550,8 +550,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
                     if ((wfNoAryTmp.Count == wfNoAry.Count)
                         && (false == CompPtData(wfNoAryTmp, wfNoAry))
-                        && (tmpOutputSize == curOutputSize)
-                        && (tmpAddrStart == curAddrStart))
+                        && (tmpAddrStart == curAddrStart)
+                        && (tmpOutputSize == curOutputSize))
                     {
                         //Does not carry out
                         outFlag = false;
@@ -560,8 +560,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 if (true == outFlag)
                 {
                     adrNo.Add(curAdrNo);
-                    addrStart.Add(curOutputSize);
-                    outPutWfSize.Add(curAddrStart);
+                    addrStart.Add(curAddrStart);
+                    outPutWfSize.Add(curOutputSize);
                 }
             }
 
@@ -589,16 +589,16 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 for (int i = 0; i < adrNo.Count; i++)
                 {
                     curAdrNo = "";
-                    curOutputSize = 0;
+                    curAddrStart = 0;
                     curDigitalSum = 0;
                     ptWfNoAry.Clear();
 
                     curAdrNo = adrNo[i];
-                    curOutputSize = addrStart[i];
-                    curAddrStart = outPutWfSize[i];
+                    curAddrStart = addrStart[i];
+                    curOutputSize = outPutWfSize[i];
 
                     //Calculation of the digital value
-                    curDigitalSum = curOutputSize - WFPTSTARTADD_MIN;
+                    curDigitalSum = curAddrStart - WFPTSTARTADD_MIN;
 
                     //Setting is not it then "00"
                     {

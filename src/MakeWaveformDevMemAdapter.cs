@@ -69,10 +69,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             // 構造体G一覧取得
             IElement[] nodeG = MakeWaveformCommon.GetDevMemElement();
             // An empty list leaves elementId at 0.
-            foreach (IElement nodeG_cnt in nodeG)
+            foreach (IElement nodeG_element in nodeG)
             {
                 // 構造体G
-                IDeviceMemory nodeG_member = nodeG_cnt as IDeviceMemory;
+                IDeviceMemory nodeG_member = nodeG_element as IDeviceMemory;
                 // The cast above yields null for an element that is not an IDeviceMemory, and the
                 // name check then throws; every element returned must be a device memory.
                 // 構造体Gエレメント名称とパラメーター写された名前一致

@@ -392,9 +392,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             ref List<DeviceMemoryData> memoryDataList, int idx)
         {
             List<string> ptNoList = new List<string>(); //取得したWFデータの使用している波形グループのリスト
-            List<int> wfPtartAddr = new List<int>(); //取得したWFデータの使用している波形グループのスタートアドレスのリスト
+            List<int> wfPtStartAddr = new List<int>(); //取得したWFデータの使用している波形グループのスタートアドレスのリスト
             List<int> wfPtSize = new List<int>(); //取得したWFデータの使用している波形グループのデータサイズのリスト
-            List<int> outputWfPtartAddr = new List<int>(); //出力する波形データのリスト
+            List<int> outputWfPtData = new List<int>(); //出力する波形データのリスト
             List<ushort> dataList = new List<ushort>(); //スタートアドレスのデータをCh設定データから抽出した時の各波形の値
 
             MakeWaveformCommon.WavePoint wavePtn;
@@ -426,7 +426,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     MakeWaveformCommon.GetChData(wfChData, a, MakeWaveformCommon.ChSetItemNum.WF_PT_START_ADDRESS, ref wfStaAddr);
                     MakeWaveformCommon.GetChData(wfChData, a, MakeWaveformCommon.ChSetItemNum.WF_PT_SIZE, ref wfPtDataSize);
                     ptNoList.Add(ptNo);
-                    wfPtartAddr.Add(wfStaAddr);
+                    wfPtStartAddr.Add(wfStaAddr);
                     wfPtSize.Add(wfPtDataSize);
                 }
                 else
@@ -442,7 +442,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     for (int ptId = 0; ptId < ptNoList.Count; ptId++)
                     {
                         ptNo_tmp = ptNoList[ptId];
-                        wfStaAddr_tmp = wfPtartAddr[ptId];
+                        wfStaAddr_tmp = wfPtStartAddr[ptId];
                         wfPtDataSize_tmp = wfPtSize[ptId];
 
                         ptNoList_tmp2.Clear();
@@ -463,14 +463,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                     if (differentPt)
                     {
                         ptNoList.Add(ptNo);
-                        wfPtartAddr.Add(wfStaAddr);
+                        wfPtStartAddr.Add(wfStaAddr);
                         wfPtSize.Add(wfPtDataSize);
                     }
                 }
             }
 
             // 使用波形グループの設定のデータサイズを算出
-            for (int idcnt = 0; idcnt < wfPtartAddr.Count; idcnt++)
+            for (int idcnt = 0; idcnt < wfPtStartAddr.Count; idcnt++)
             {
                 // The stored total is the sum of the group sizes, not the number of points
                 // actually appended.
@@ -490,7 +490,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
                     dataList.Clear();
                     ptNo = ptNoList[pcnt];
-                    wfStaAddr = wfPtartAddr[pcnt];
+                    wfStaAddr = wfPtStartAddr[pcnt];
                     wfPtDataSize = wfPtSize[pcnt];
 
                     pSize = wfStaAddr - MakeWaveformCommon.WF_STARTADDR_MIN;
@@ -510,7 +510,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                             {
                                 // 波形の値を出力用波形リストに追加
                                 wavePtn = wfPtInfEx.graphPoint.wavePointAry[pdCnt];
-                                outputWfPtartAddr.Add(wavePtn.yPos);
+                                outputWfPtData.Add(wavePtn.yPos);
                                 pSize++;
                             }
                         }
@@ -540,9 +540,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
             idx++;
 
             // 作成した波形データを格納
-            for (int pCnt = 0; pCnt < outputWfPtartAddr.Count; pCnt++)
+            for (int pCnt = 0; pCnt < outputWfPtData.Count; pCnt++)
             {
-                SetMemoryData(outputWfPtartAddr[pCnt], idx, ref memoryDataList);
+                SetMemoryData(outputWfPtData[pCnt], idx, ref memoryDataList);
                 idx++;
             }
 

@@ -780,9 +780,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
 			string	titleAppName	= m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME);
 			string	outputString	= m_stringTable.GetString(resourceId);
-			DialogResult area		= MessageBox.Show(outputString, titleAppName, button, MessageBoxIcon.Information);
+			DialogResult result		= MessageBox.Show(outputString, titleAppName, button, MessageBoxIcon.Information);
 
-			return area;
+			return result;
 		}	//private DialogResult ShowMessage(GXW3StringID resourceId, MessageBoxButtons button)
 
 		//*************************************************
@@ -795,9 +795,9 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 		//*************************************************
 		private DialogResult ShowMessage(string messageStr, MessageBoxButtons button) {
 			string	titleAppName = m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME);
-			DialogResult area = MessageBox.Show(messageStr, titleAppName, button, MessageBoxIcon.Information);
+			DialogResult result = MessageBox.Show(messageStr, titleAppName, button, MessageBoxIcon.Information);
 
-			return area;
+			return result;
 		}	//private DialogResult ShowMessage(string messageStr, MessageBoxButtons button)
 
 		//*************************************************

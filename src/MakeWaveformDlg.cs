@@ -90,7 +90,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			// The handler is attached only after SelectedIndex is set to 0, so the first selection
 			// does not run the handler. The unit type is passed to the control class directly on
 			// the next line instead.
-			comboUnitType.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+			comboUnitType.SelectedIndexChanged += new System.EventHandler(this.comboUnitType_SelectedIndexChanged);
 			m_dialogControl.SetUnitType(comboUnitType.Text);
 
 			// 各グリッド表示
@@ -290,8 +290,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			ServiceProvider provider = new ServiceProvider();
 			IHWInfoProvider hw;
 			provider.ProvideService(out hw);
-			int ret2 = hw.GetSupportInfo((uint)HWInfoComID.WAVE_WRITE, (uint)HWInfoAutoActivateID.HW_INFO_NO_SUPPORT);
-			if( (int)HWInfoCmdData.DISABLE == ret2 )
+			int waveWriteSupport = hw.GetSupportInfo((uint)HWInfoComID.WAVE_WRITE, (uint)HWInfoAutoActivateID.HW_INFO_NO_SUPPORT);
+			if( (int)HWInfoCmdData.DISABLE == waveWriteSupport )
 			{
 				// ライトボタンは非活性に固定する
 				buttonWriteDevice.Enabled = false;
@@ -324,7 +324,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 		}
 
 		// ユニットタイプ変更時
-		private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+		private void comboUnitType_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// ユニットタイプ変更 & 返却値で画面表示文字列を書き換え
 			string modifiedStr = m_dialogControl.SetUnitType(comboUnitType.Text);
@@ -652,12 +652,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 			this.gridChSetting[5, 0] = stringTable.GetString(GXW3StringID.CustomizedIDBase + 505);
 			this.gridChSetting[6, 0] = stringTable.GetString(GXW3StringID.CustomizedIDBase + 506);
 			this.gridChSetting[7, 0] = stringTable.GetString(GXW3StringID.CustomizedIDBase + 507);
-			String kana = stringTable.GetString( GXW3StringID.CustomizedIDBase + 508 );
+			String chHeader = stringTable.GetString( GXW3StringID.CustomizedIDBase + 508 );
 			for( int col=1; col<=CHANNEL_MAX; col++ )
 			{
 				// Each header is the resource prefix followed by the channel number, so column 3
 				// gets the prefix plus "3".
-				this.gridChSetting[0, col] = kana + col.ToString();
+				this.gridChSetting[0, col] = chHeader + col.ToString();
 			}
 		}
 

@@ -58,8 +58,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
             WavePtnInf wavePtninfo = new WavePtnInf();
 
-            int jccnt;
-            int cnt;
+            int pointCount;
+            int strokeCount;
             
             List<WavePoint> graphWaveformPoint = new List<WavePoint>();
             List<WaveStroke> strokePosition = new List<WaveStroke>();
@@ -131,8 +131,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
 
                 // Each point is 12 bytes (Int32 x, Int32 y, UInt32 type), preceded by an Int32
                 // count.
-                jccnt = reader.ReadInt32();
-                for (int j = 0; j < jccnt; j++)
+                pointCount = reader.ReadInt32();
+                for (int j = 0; j < pointCount; j++)
                 {
                     wavePoint.xPos = reader.ReadInt32();
                     wavePoint.yPos = reader.ReadInt32();
@@ -141,8 +141,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 }
                 // Each stroke is 16 bytes (Int32 x, Int32 y, Int16 id, three UInt16 reserved
                 // words), preceded by an Int32 count.
-                cnt = reader.ReadInt32();
-                for (int k = 0; k < cnt; k++)
+                strokeCount = reader.ReadInt32();
+                for (int k = 0; k < strokeCount; k++)
                 {
                     waveStroke.xPos = reader.ReadInt32();
                     waveStroke.yPos = reader.ReadInt32();
@@ -197,8 +197,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
         {
             uint ret = MakeWaveformCommon.SUCCESS;
             string mode = "";
-            int jcCount;
-            int count;
+            int pointCount;
+            int strokeCount;
             BinaryWriter writer = null;
 
             //For TabID
@@ -251,18 +251,18 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 writer.Write(ptWaveInfEx.wavePtnInfo.wfGraphPointRange.ptMaxXY.pointType);
                 // The count is written before the items, matching the Int32 count the reader reads
                 // first.
-                jcCount = ptWaveInfEx.graphPoint.wavePointAry.Count;
-                writer.Write(jcCount);                                              //point number
-                for (int i = 0; i < jcCount; i++)
+                pointCount = ptWaveInfEx.graphPoint.wavePointAry.Count;
+                writer.Write(pointCount);                                           //point number
+                for (int i = 0; i < pointCount; i++)
                 {
                     writer.Write(ptWaveInfEx.graphPoint.wavePointAry[i].xPos);
                     writer.Write(ptWaveInfEx.graphPoint.wavePointAry[i].yPos);
                     writer.Write(ptWaveInfEx.graphPoint.wavePointAry[i].pointType);
                 }
 
-                count = ptWaveInfEx.strokePositionAry.Count;
-                writer.Write(count);                                                //stroke number
-                for (int i = 0; i < count; i++)
+                strokeCount = ptWaveInfEx.strokePositionAry.Count;
+                writer.Write(strokeCount);                                          //stroke number
+                for (int i = 0; i < strokeCount; i++)
                 {
                     writer.Write(ptWaveInfEx.strokePositionAry[i].xPos);
                     writer.Write(ptWaveInfEx.strokePositionAry[i].yPos);
