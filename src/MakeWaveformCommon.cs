@@ -747,10 +747,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.M
                 ICultureInfo userCultureInfo = userElement as ICultureInfo;
                 cultureStr = userCultureInfo.GetCultureName();
             }
-            int returnValue = CodePage.GetCodePage(cultureStr);
+            int codePage = CodePage.GetCodePage(cultureStr);
             // With replacement fallbacks, each character the code page cannot encode is counted as
             // the encoded length of "Failed" instead of throwing.
-            System.Text.Encoding enc = System.Text.Encoding.GetEncoding(returnValue, new EncoderReplacementFallback("Failed"), new DecoderReplacementFallback("Failed"));
+            System.Text.Encoding enc = System.Text.Encoding.GetEncoding(codePage, new EncoderReplacementFallback("Failed"), new DecoderReplacementFallback("Failed"));
             int sizeByte = enc.GetByteCount(inputStr);
             return sizeByte;
         }
